@@ -1,0 +1,43 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Keeps a list of models; getModel always returns null, even when a type matches.
+/// </summary>
+public class UITest<T> where T : PlayerData
+{
+		private  List<T> everList;
+
+		public UITest ()
+		{
+				everList = new List<T> ();
+		}
+
+		public void addModel (T data)
+		{
+				everList.Add (data);
+		}
+	
+		public T getModel (int type)
+		{
+				foreach (T data in everList) {
+						if (data._type  == type) {
+						}
+				}
+				return null;
+		}
+}
+public class UITestChild : MonoBehaviour
+{
+		public int index;
+
+		// Use this for initialization
+		void Start ()
+		{
+		}
+	
+		// Update is called once per frame
+		void Update ()
+		{
+		}
+}
