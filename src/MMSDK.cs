@@ -28,14 +28,14 @@ public class MMSDK :  MonoBehaviour {
 		
 		if(gl.payState==0)
 		{ 
-			if(gl.elapsedTime>0 && gl.elapsedTime<=gl.timeLimit)
+			if(gl.ElapsedTime>0 && gl.ElapsedTime<=gl.TimeLimit)
 			gl.timeoutState=0;	
 		}
 		gl.payState=0;
 		
 		glFuncion.ResetTime();
 		
-		gl.isPaused=false;
+		gl.IsPaused=false;
 		
 		glFuncion.SetTimeScale(1);
 		switch(MM.currentPayCode)
@@ -43,7 +43,7 @@ public class MMSDK :  MonoBehaviour {
 		case "czLB":
 			TuisongData.czLBBought=1;
 			 
-			Charge.energy+=5000;
+			Charge.energyNum+=5000;
 			Helper.ToastShow("恭喜获得超值礼包!"); 
 			 
 			 Umeng.GA.Pay(0.1, Umeng.GA.PaySource.移动, "czLB", 1, 0);
@@ -65,7 +65,7 @@ public class MMSDK :  MonoBehaviour {
 			MM.SendCostMoney(10);
 			break; 
 		case "rmb6Gold":
-			Charge.gold+=60000;
+			Charge.moneyNum+=60000;
 			Helper.ToastShow("恭喜获得60000金币！");
 			Umeng.GA.Pay(6, Umeng.GA.PaySource.移动, "money", 1, 60000);
 			Umeng.Analytics.Event(WritePoint.buyGold6, WritePoint.payLabel);
@@ -74,7 +74,7 @@ public class MMSDK :  MonoBehaviour {
 			MM.SendCostMoney(6);
 			break;
 		case "rmb10Gold":
-			Charge.gold+=110000;
+			Charge.moneyNum+=110000;
 			Helper.ToastShow("恭喜获得110000金币！");
 			Umeng.GA.Pay(10, Umeng.GA.PaySource.移动, "money", 1, 110000);
 			Umeng.Analytics.Event(WritePoint.buyGold10, WritePoint.payLabel);
@@ -83,7 +83,7 @@ public class MMSDK :  MonoBehaviour {
 			MM.SendCostMoney(10);
 			break;
 		case "rmb15Gold":
-			Charge.gold+=180000;
+			Charge.moneyNum+=180000;
 			Helper.ToastShow("恭喜获得180000金币！");
 			Umeng.GA.Pay(15, Umeng.GA.PaySource.移动, "money", 1, 180000);
 			Umeng.Analytics.Event(WritePoint.buyGold15, WritePoint.payLabel);
@@ -92,7 +92,7 @@ public class MMSDK :  MonoBehaviour {
 			MM.SendCostMoney(15);
 			break;
 		case "rmb30Gold":
-			Charge.gold+=400000;
+			Charge.moneyNum+=400000;
 			Helper.ToastShow("恭喜获得400000金币！");
 			Umeng.GA.Pay(30, Umeng.GA.PaySource.移动, "money", 1, 400000);
 			Umeng.Analytics.Event(WritePoint.buyGold30, WritePoint.payLabel);
@@ -101,7 +101,7 @@ public class MMSDK :  MonoBehaviour {
 			MM.SendCostMoney(30);
 			break;
 		case "rmb6Energy":
-			Charge.energy+=6000;
+			Charge.energyNum+=6000;
 			Helper.ToastShow("恭喜获得6000能量值！");
 			Umeng.GA.Pay(6, Umeng.GA.PaySource.移动, "energy", 1, 6000);
 			Umeng.Analytics.Event(WritePoint.buyEnergy6, WritePoint.payLabel);
@@ -110,7 +110,7 @@ public class MMSDK :  MonoBehaviour {
 			MM.SendCostMoney(6);
 			break;
 		case "rmb10Energy":
-			Charge.energy+=11000;
+			Charge.energyNum+=11000;
 			Helper.ToastShow("恭喜获得11000能量值！");
 			Umeng.GA.Pay(10, Umeng.GA.PaySource.移动, "energy", 1, 11000);
 			Umeng.Analytics.Event(WritePoint.buyEnergy10, WritePoint.payLabel);
@@ -119,7 +119,7 @@ public class MMSDK :  MonoBehaviour {
 			MM.SendCostMoney(10);
 			break;
 		case "rmb15Energy":
-			Charge.energy+=18000;
+			Charge.energyNum+=18000;
 			Helper.ToastShow("恭喜获得18000能量值！");
 			Umeng.GA.Pay(15, Umeng.GA.PaySource.移动, "energy", 1, 18000);
 			Umeng.Analytics.Event(WritePoint.buyEnergy15, WritePoint.payLabel);
@@ -128,7 +128,7 @@ public class MMSDK :  MonoBehaviour {
 			MM.SendCostMoney(15);
 			break;
 		case "rmb30Energy":
-			Charge.energy+=40000;
+			Charge.energyNum+=40000;
 			Helper.ToastShow("恭喜获得40000能量值！");
 			Umeng.GA.Pay(30, Umeng.GA.PaySource.移动, "energy", 1, 40000);
 			Umeng.Analytics.Event(WritePoint.buyEnergy30, WritePoint.payLabel);
@@ -142,7 +142,7 @@ public class MMSDK :  MonoBehaviour {
 			PropData.AddToPlayer(ShopBuyPackageWin.goldPackageIds[1],ShopBuyPackageWin.goldPackageCounts[1]);
 			PropData.AddToPlayer(ShopBuyPackageWin.goldPackageIds[2],ShopBuyPackageWin.goldPackageCounts[2]);
 			PropData.AddToPlayer(ShopBuyPackageWin.goldPackageIds[3],ShopBuyPackageWin.goldPackageCounts[3]);
-			Charge.gold+=100000;
+			Charge.moneyNum+=100000;
 			Helper.ToastShow("恭喜获得土豪金礼包!");
 			if(TuisongData.showGoldWeapons)
 			{
@@ -160,7 +160,7 @@ public class MMSDK :  MonoBehaviour {
 			PropData.AddToPlayer(ShopBuyPackageWin.silverPackageIds[1],ShopBuyPackageWin.silverPackageCounts[1]);
 			PropData.AddToPlayer(ShopBuyPackageWin.silverPackageIds[2],ShopBuyPackageWin.silverPackageCounts[2]);
 			PropData.AddToPlayer(ShopBuyPackageWin.silverPackageIds[3],ShopBuyPackageWin.silverPackageCounts[3]);
-			Charge.gold+=30000;
+			Charge.moneyNum+=30000;
 			Helper.ToastShow("恭喜获得土豪银礼包!");
 			if(TuisongData.showSilverWeapons)
 			{
@@ -174,8 +174,8 @@ public class MMSDK :  MonoBehaviour {
 			break;
 		case "energyLB":
 			TuisongData.energyLBBought=1;
-			Charge.energy+=20000;
-			Charge.gold+=50000;
+			Charge.energyNum+=20000;
+			Charge.moneyNum+=50000;
 			Helper.ToastShow("恭喜获得能量值礼包!");
 			Umeng.GA.Pay(15, Umeng.GA.PaySource.移动, "energyLB", 1, 0);
 			Umeng.Analytics.Event(WritePoint.energyLB, WritePoint.payLabel);
@@ -236,7 +236,7 @@ public class MMSDK :  MonoBehaviour {
         int             jsonDataCount = jsonData.Count;
         for(int i = 0 ; i < jsonDataCount ; i++){
             JsonData data = jsonData[i];
-            int eachLine = data ["type"].ValueAsInt();
+            int eachLine = (int)data ["type"];
 			HandlServerType(eachLine);
 		}
 	}
@@ -271,14 +271,14 @@ public class MMSDK :  MonoBehaviour {
 		
 		if(gl.payState==0)
 		{
-			if(gl.elapsedTime>0 && gl.elapsedTime<=gl.timeLimit)
+			if(gl.ElapsedTime>0 && gl.ElapsedTime<=gl.TimeLimit)
 			gl.timeoutState=0;	
 		}
 		gl.payState=0;
 		
 		glFuncion.ResetTime();
 		
-		gl.isPaused=false;
+		gl.IsPaused=false;
 		
 		glFuncion.SetTimeScale(1);
 		switch(MM.currentPayCode)
@@ -286,7 +286,7 @@ public class MMSDK :  MonoBehaviour {
 		case "czLB":
 			TuisongData.czLBBought=1;
 			 
-			Charge.energy+=5000;
+			Charge.energyNum+=5000;
 			Helper.ToastShow("恭喜获得超值礼包!"); 
 			 
 			 Umeng.GA.Pay(0.1, Umeng.GA.PaySource.移动, "czLB", 1, 0);
@@ -305,7 +305,7 @@ public class MMSDK :  MonoBehaviour {
 			MM.SendCostMoney(10);
 			break; 
 		case "rmb6Gold":
-			Charge.gold+=60000;
+			Charge.moneyNum+=60000;
 			Helper.ToastShow("恭喜获得60000金币！");
 			Umeng.GA.Pay(6, Umeng.GA.PaySource.移动, "money", 1, 60000);
 			Umeng.Analytics.Event(WritePoint.buyGold6, WritePoint.payLabel);
@@ -314,7 +314,7 @@ public class MMSDK :  MonoBehaviour {
 			MM.SendCostMoney(6);
 			break;
 		case "rmb10Gold":
-			Charge.gold+=110000;
+			Charge.moneyNum+=110000;
 			Helper.ToastShow("恭喜获得110000金币！");
 			Umeng.GA.Pay(10, Umeng.GA.PaySource.移动, "money", 1, 110000);
 			Umeng.Analytics.Event(WritePoint.buyGold10, WritePoint.payLabel);
@@ -323,7 +323,7 @@ public class MMSDK :  MonoBehaviour {
 			MM.SendCostMoney(10);
 			break;
 		case "rmb15Gold":
-			Charge.gold+=180000;
+			Charge.moneyNum+=180000;
 			Helper.ToastShow("恭喜获得180000金币！");
 			Umeng.GA.Pay(15, Umeng.GA.PaySource.移动, "money", 1, 180000);
 			Umeng.Analytics.Event(WritePoint.buyGold15, WritePoint.payLabel);
@@ -332,7 +332,7 @@ public class MMSDK :  MonoBehaviour {
 			MM.SendCostMoney(15);
 			break;
 		case "rmb30Gold":
-			Charge.gold+=400000;
+			Charge.moneyNum+=400000;
 			Helper.ToastShow("恭喜获得400000金币！");
 			Umeng.GA.Pay(30, Umeng.GA.PaySource.移动, "money", 1, 400000);
 			Umeng.Analytics.Event(WritePoint.buyGold30, WritePoint.payLabel);
@@ -341,7 +341,7 @@ public class MMSDK :  MonoBehaviour {
 			MM.SendCostMoney(30);
 			break;
 		case "rmb6Energy":
-			Charge.energy+=6000;
+			Charge.energyNum+=6000;
 			Helper.ToastShow("恭喜获得6000能量值！");
 			Umeng.GA.Pay(6, Umeng.GA.PaySource.移动, "energy", 1, 6000);
 			Umeng.Analytics.Event(WritePoint.buyEnergy6, WritePoint.payLabel);
@@ -350,7 +350,7 @@ public class MMSDK :  MonoBehaviour {
 			MM.SendCostMoney(6);
 			break;
 		case "rmb10Energy":
-			Charge.energy+=11000;
+			Charge.energyNum+=11000;
 			Helper.ToastShow("恭喜获得11000能量值！");
 			Umeng.GA.Pay(10, Umeng.GA.PaySource.移动, "energy", 1, 11000);
 			Umeng.Analytics.Event(WritePoint.buyEnergy10, WritePoint.payLabel);
@@ -359,7 +359,7 @@ public class MMSDK :  MonoBehaviour {
 			MM.SendCostMoney(10);
 			break;
 		case "rmb15Energy":
-			Charge.energy+=18000;
+			Charge.energyNum+=18000;
 			Helper.ToastShow("恭喜获得18000能量值！");
 			Umeng.GA.Pay(15, Umeng.GA.PaySource.移动, "energy", 1, 18000);
 			Umeng.Analytics.Event(WritePoint.buyEnergy15, WritePoint.payLabel);
@@ -368,7 +368,7 @@ public class MMSDK :  MonoBehaviour {
 			MM.SendCostMoney(15);
 			break;
 		case "rmb30Energy":
-			Charge.energy+=40000;
+			Charge.energyNum+=40000;
 			Helper.ToastShow("恭喜获得40000能量值！");
 			Umeng.GA.Pay(30, Umeng.GA.PaySource.移动, "energy", 1, 40000);
 			Umeng.Analytics.Event(WritePoint.buyEnergy30, WritePoint.payLabel);
@@ -382,7 +382,7 @@ public class MMSDK :  MonoBehaviour {
 			PropData.AddToPlayer(ShopBuyPackageWin.goldPackageIds[1],ShopBuyPackageWin.goldPackageCounts[1]);
 			PropData.AddToPlayer(ShopBuyPackageWin.goldPackageIds[2],ShopBuyPackageWin.goldPackageCounts[2]);
 			PropData.AddToPlayer(ShopBuyPackageWin.goldPackageIds[3],ShopBuyPackageWin.goldPackageCounts[3]);
-			Charge.gold+=100000;
+			Charge.moneyNum+=100000;
 			Helper.ToastShow("恭喜获得土豪金礼包!");
 			if(TuisongData.showGoldWeapons)
 			{
@@ -401,7 +401,7 @@ public class MMSDK :  MonoBehaviour {
 			PropData.AddToPlayer(ShopBuyPackageWin.silverPackageIds[1],ShopBuyPackageWin.silverPackageCounts[1]);
 			PropData.AddToPlayer(ShopBuyPackageWin.silverPackageIds[2],ShopBuyPackageWin.silverPackageCounts[2]);
 			PropData.AddToPlayer(ShopBuyPackageWin.silverPackageIds[3],ShopBuyPackageWin.silverPackageCounts[3]);
-			Charge.gold+=30000;
+			Charge.moneyNum+=30000;
 			Helper.ToastShow("恭喜获得土豪银礼包!");
 			if(TuisongData.showSilverWeapons)
 			{
@@ -415,8 +415,8 @@ public class MMSDK :  MonoBehaviour {
 			break;
 		case "energyLB":
 			TuisongData.energyLBBought=1;
-			Charge.energy+=20000;
-			Charge.gold+=50000;
+			Charge.energyNum+=20000;
+			Charge.moneyNum+=50000;
 			Helper.ToastShow("恭喜获得能量值礼包!");
 			Umeng.GA.Pay(15, Umeng.GA.PaySource.移动, "energyLB", 1, 0);
 			Umeng.Analytics.Event(WritePoint.energyLB, WritePoint.payLabel);

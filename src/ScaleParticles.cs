@@ -39,14 +39,13 @@ public class ScaleParticles : MonoBehaviour
 		var particles = this.gameObject.GetComponentsInChildren<ParticleSystem>();
 		foreach(var particle in particles)
 		{
-			// Multiplies by the scale vector's length, so ScaleSize 1 gives a factor of about
-			// 1.732 (the square root of 3), not 1.
-			particle.startSize = data[par++]*gameObject.transform.localScale.magnitude;
+			// Multiplies by ScaleSize, so ScaleSize 1 keeps the recorded sizes.
+			particle.startSize = data[par++]*ScaleSize;
 			ParticleSystemRenderer renderer = particle.GetComponent<ParticleSystemRenderer>();
 			if(renderer)
 			{
-				renderer.lengthScale = data[par++]*gameObject.transform.localScale.magnitude;
-				renderer.velocityScale = data[par++]*gameObject.transform.localScale.magnitude;
+				renderer.lengthScale = data[par++]*ScaleSize;
+				renderer.velocityScale = data[par++]*ScaleSize;
 			}
 		}
 	}

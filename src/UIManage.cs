@@ -53,6 +53,7 @@ public class UIManage : MonoBehaviour
 				// UImanage runs before the panel toggles below, so a state change made this frame
 				// is already in effect when they run.
 				UImanage ();
+				PlayStroy ();
 		
 				NGUITools.SetActive (GamePanel, gl.isStart);
 				
@@ -61,7 +62,8 @@ public class UIManage : MonoBehaviour
 	
 		void PlayStroy ()
 		{
-				// The story is shown at most once per UIManage instance and never in endless mode.
+				// Polled every frame from Update; the story is shown at most once per UIManage
+				// instance and never in endless mode.
 				if (GuiderManager.IsFinishGuide ()) {
 						if (gl.isWujinStart || gl.isWujinFinished) {
 								return;
@@ -92,8 +94,8 @@ public class UIManage : MonoBehaviour
 								// Pausing stops scaled-time tweens and updates; effects driven by
 								// real time keep running.
 								Time.timeScale = 0;
-								if (AudioManger.flash != null) {
-										AudioManger.flash.PlayGeneAudio (WujinAwardFailPanel.transform.Find ("blackBG").gameObject, AudioCfg.UISound.GameFail, false, false);
+								if (AudioManger.instance != null) {
+										AudioManger.instance.PlayGeneAudio (WujinAwardFailPanel.transform.Find ("blackBG").gameObject, AudioCfg.UISound.GameFail, false, false);
 								}
 
 						} else {
@@ -110,10 +112,9 @@ public class UIManage : MonoBehaviour
 						}
 						glFuncion.ClearShootState ();
 						gl.Kais = 4;
-						PlayerTaskDataManager.SaveData ();
+						TaskRecord.SaveData ();
 				} else if (gl.Kais == 1) {
-						// In the normal-level branch GameSuccess is sent again below, so listeners
-						// get it twice for one win.
+						// GameSuccess is sent once per win, here for both modes.
 						EventManager.GetInstance ().dispath (EventKey.GameSuccess, null, 0);
 						if (gl.isWujinStart) {
 								//如果是无尽模式//结算界面
@@ -138,14 +139,13 @@ public class UIManage : MonoBehaviour
 
 								UI_Success successPanel = SuccessPanel.GetComponent<UI_Success> ();
 								successPanel.UpdateGuider ();
-								EventManager.GetInstance ().dispath (EventKey.GameSuccess, null, 0);
 						}
 
 						gl.isShooting = false;
 						Time.timeScale = 0;
 						gl.Kais = 4;
 						glFuncion.ClearShootState ();
-						PlayerTaskDataManager.SaveData ();
+						TaskRecord.SaveData ();
 				} else if (gl.Kais == 2) {
 						// Restart resets the bullets, timer and score limit only once; isRuning
 						// guards against repeating it.
@@ -163,10 +163,10 @@ public class UIManage : MonoBehaviour
 								gl.AllowCurScore = 250;
 								Time.timeScale = 1;
 						}
-						PlayerTaskDataManager.SaveData ();
+						TaskRecord.SaveData ();
 				} else if (gl.Kais == 3) {
 						EventManager.GetInstance ().dispath (EventKey.GameSuccess, null, 0);
-						PlayerTaskDataManager.SaveData ();
+						TaskRecord.SaveData ();
 				} else if (gl.Kais == 0) {
 						// When the allowed score falls to 0 the game switches to failure; it is
 						// clamped to 0 so it never goes negative.
@@ -215,7 +215,7 @@ public class UIManage : MonoBehaviour
 		//开始播放mianmusic
 		void PlayerBGmusic ()
 		{
-				if (AudioManger.flash != null) {
+				if (AudioManger.instance != null) {
 						// Levels 0, 1 and 2 have their own tracks; any other level falls back to
 						// normal, and endless mode overrides all of them.
 						string music = AudioCfg.BackMusic.normal;
@@ -237,7 +237,7 @@ public class UIManage : MonoBehaviour
 						if (gl.isWujinFinished) {
 								music = AudioCfg.BackMusic.muji;
 						}
-						AudioManger.flash.PlayBackAudio (music, true, 0.2f);
+						AudioManger.instance.PlayBackAudio (music, true, 0.2f);
 				}
 		}
 		
@@ -252,19 +252,19 @@ public class UIManage : MonoBehaviour
 				}
 		
 				// Guide steps 6 and 26 lock the HUD so only the guided controls are usable.
-				if (GuiderManager.CurStep == 6 || GuiderManager.CurStep == 26) {
+				if (GuiderManager.curStep == 6 || GuiderManager.curStep == 26) {
 						GuideHandleUI (curLevel);
 				}
 				if (curLevel == 2 && GuiderManager.alarmObstacle == 0) {
 						// On level 2, if the ad-obstacle guide has not been shown yet, it fires
 						// after 5 seconds and runs once.
-						PlanTool.plan.AddTimeTask ("WaitToGuiderAdAlarm", 5, new PlanTaskBase.TaskCallBack (this.WaitToGuiderAdAlarm), null, 1);
+						PlanTool.TaskManager.Instance().AddTimeTask ("WaitToGuiderAdAlarm", 5, new PlanTaskBase.TaskCallBack (this.WaitToGuiderAdAlarm), null, 1);
 				}
 		}
 		//game end 移除定时器
 		private void RemoveTimeTask (object data, int param)
 		{
-				PlanTool.plan.RemoveTask ("WaitToGuiderAdAlarm");
+				PlanTool.TaskManager.Instance().RemoveTask ("WaitToGuiderAdAlarm");
 		}
 		//到广告时间
 		private void WaitToGuiderAdAlarm (object param)
@@ -298,7 +298,7 @@ public class UIManage : MonoBehaviour
 				if (GuiderManager.alarmObstacle == 104) {
 						// Reuses the same task name, so RemoveTimeTask also cancels this
 						// follow-up.
-						PlanTool.plan.AddTimeTask ("WaitToGuiderAdAlarm", 1, new PlanTaskBase.TaskCallBack (this.WaitToGuiderAdAvoid), null, 1);
+						PlanTool.TaskManager.Instance().AddTimeTask ("WaitToGuiderAdAlarm", 1, new PlanTaskBase.TaskCallBack (this.WaitToGuiderAdAvoid), null, 1);
 				}
 		}
 	

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Keeps a list of models; getModel always returns null, even when a type matches.
+/// Keeps a list of models; getModel returns the first one of a type, or null when none matches.
 /// </summary>
 public class UITest<T> where T : PlayerData
 {
@@ -22,6 +22,7 @@ public class UITest<T> where T : PlayerData
 		{
 				foreach (T data in everList) {
 						if (data._type  == type) {
+								return data;
 						}
 				}
 				return null;

@@ -38,8 +38,8 @@ public class UI_About : MonoBehaviour {
 		gameObject.transform.FindChild("bg").GetComponent<TweenScale>().onFinished.Clear();
 		gameObject.transform.FindChild("bg").GetComponent<TweenScale>().PlayReverse();
 		gameObject.transform.FindChild("bg").GetComponent<TweenScale>().onFinished.Add(new EventDelegate(RealClose));
-		if (AudioManger.flash != null) {
-			AudioManger.flash.PlayGeneAudio(gameObject, AudioCfg.UISound.btn_close, false, false);
+		if (AudioManger.instance != null) {
+			AudioManger.instance.PlayGeneAudio(gameObject, AudioCfg.UISound.btn_close, false, false);
 		}
 	}
 

@@ -24,9 +24,9 @@ public class UI_Control : MonoBehaviour
 	{
 		OnFindObj ();
 		AddEvent ();
-		// The slider starts from the saved sensitivity, 0 to 1, even though the field is named
-		// GameSoundSize.
-		slider.GetComponent<UISlider> ().sliderValue = gl.GameSoundSize;
+		// The slider starts from the saved sensitivity, 0 to 1, the same value the pause panel
+		// moves.
+		slider.GetComponent<UISlider> ().sliderValue = gl.LingminValue;
 		effectoff.SetActive (!AudioManger.GeneSound);
 		effecton.SetActive (AudioManger.GeneSound);
 		musicOn.SetActive (AudioManger.BackMusic);
@@ -96,8 +96,8 @@ public class UI_Control : MonoBehaviour
 			musicOff.SetActive(!AudioManger.BackMusic);
 		}
 		
-		if (AudioManger.flash != null) {
-			AudioManger.flash.SetBackMusic(AudioManger.BackMusic);
+		if (AudioManger.instance != null) {
+			AudioManger.instance.SetBackMusic(AudioManger.BackMusic);
 		}
 	}
 	
@@ -115,8 +115,8 @@ public class UI_Control : MonoBehaviour
 			effecton.SetActive(AudioManger.GeneSound);
 		}
 		
-		if (AudioManger.flash != null) {
-			AudioManger.flash.SetGeneSound(AudioManger.GeneSound);
+		if (AudioManger.instance != null) {
+			AudioManger.instance.SetGeneSound(AudioManger.GeneSound);
 		}
 	}
 	
@@ -124,11 +124,11 @@ public class UI_Control : MonoBehaviour
 	{
 		AudioManger.showRectCircelPrefab = false;
 		controlBG.GetComponent<TweenScale>().PlayReverse();
-		// The callback is added without clearing, so each close adds another ShowMain call to the
-		// tween.
+		// Old callbacks are cleared first, so ShowMain runs once per close.
+		controlBG.GetComponent<TweenScale>().onFinished.Clear();
 		controlBG.GetComponent<TweenScale>().onFinished.Add(new EventDelegate(this,"ShowMain"));
-		if (AudioManger.flash != null) {
-			AudioManger.flash.PlayGeneAudio(transform.parent.gameObject,AudioCfg.UISound.btn_close,false,false);
+		if (AudioManger.instance != null) {
+			AudioManger.instance.PlayGeneAudio(transform.parent.gameObject,AudioCfg.UISound.btn_close,false,false);
 		}
 	}
 	public void ShowMain ()
@@ -154,8 +154,8 @@ public class UI_Control : MonoBehaviour
 	{
 		// Stores the value as a whole number from 0 to 100, for example 0.456 becomes 46, and also
 		// keeps the raw float.
-		gl.GameSoundKey = Mathf.RoundToInt(slider.GetComponent<UISlider>().sliderValue * 100);
-		gl.GameSoundSize = slider.GetComponent<UISlider>().sliderValue;
+		gl.LingminSetting = Mathf.RoundToInt(slider.GetComponent<UISlider>().sliderValue * 100);
+		gl.LingminValue = slider.GetComponent<UISlider>().sliderValue;
 	}
 
 	void OpenAboutPanel(GameObject param)

@@ -131,14 +131,14 @@ public class UI_Medal : MonoBehaviour {
 	void OneExchange(GameObject obj)
 	{
 		// gl.chooseTime picks the tier, 1 to 4. Any other value does nothing and shows no toast.
-		// With 4000 medals at tier 2, 2000 is spent and 20000 bolts are gained.
+		// With 4000 medals at tier 2, 2000 is spent and 20000 energy is gained.
 		switch(gl.chooseTime)
 		{
 		case 1:
-			if(gl.nowMedalNum >= needMedalNum[0])
+			if(gl.Medal >= needMedalNum[0])
 			{
-				gl.nowMedalNum -= needMedalNum[0];
-				Charge.bolt += getEneryNum[0];
+				gl.Medal -= needMedalNum[0];
+				Charge.energyNum += getEneryNum[0];
 				Helper.ToastShow("恭喜您兑换成功！");
 			}
 			else
@@ -148,10 +148,10 @@ public class UI_Medal : MonoBehaviour {
 			break;
 			
 		case 2:
-			if(gl.nowMedalNum >= needMedalNum[1])
+			if(gl.Medal >= needMedalNum[1])
 			{
-				gl.nowMedalNum -= needMedalNum[1];
-				Charge.bolt += getEneryNum[1];
+				gl.Medal -= needMedalNum[1];
+				Charge.energyNum += getEneryNum[1];
 				Helper.ToastShow("恭喜您兑换成功！");
 			}
 			else
@@ -161,10 +161,10 @@ public class UI_Medal : MonoBehaviour {
 			break;
 			
 		case 3:
-			if(gl.nowMedalNum >= needMedalNum[2])
+			if(gl.Medal >= needMedalNum[2])
 			{
-				gl.nowMedalNum -= needMedalNum[2];
-				Charge.bolt += getEneryNum[2];
+				gl.Medal -= needMedalNum[2];
+				Charge.energyNum += getEneryNum[2];
 				Helper.ToastShow("恭喜您兑换成功！");
 			}	
 			else
@@ -174,10 +174,10 @@ public class UI_Medal : MonoBehaviour {
 			break;
 			
 		case 4:
-			if(gl.nowMedalNum >= needMedalNum[3])
+			if(gl.Medal >= needMedalNum[3])
 			{
-				gl.nowMedalNum -= needMedalNum[3];
-				Charge.bolt += getEneryNum[3];
+				gl.Medal -= needMedalNum[3];
+				Charge.energyNum += getEneryNum[3];
 				Helper.ToastShow("恭喜您兑换成功！");
 			}
 			else
@@ -195,10 +195,10 @@ public class UI_Medal : MonoBehaviour {
 		switch(gl.chooseTime)
 		{
 		case 1:
-			if(gl.nowMedalNum >= needMedalNum[1])
+			if(gl.Medal >= needMedalNum[1])
 			{
-				gl.nowMedalNum -= needMedalNum[1];
-				Charge.bolt += getEneryNum[1];
+				gl.Medal -= needMedalNum[1];
+				Charge.energyNum += getEneryNum[1];
 				Helper.ToastShow("恭喜您兑换成功！");
 			}	
 			else
@@ -208,10 +208,10 @@ public class UI_Medal : MonoBehaviour {
 			break;
 			
 		case 2:
-			if(gl.nowMedalNum >= needMedalNum[2])
+			if(gl.Medal >= needMedalNum[2])
 			{
-				gl.nowMedalNum -= needMedalNum[2];
-				Charge.bolt += getEneryNum[2];
+				gl.Medal -= needMedalNum[2];
+				Charge.energyNum += getEneryNum[2];
 				Helper.ToastShow("恭喜您兑换成功！");
 			}	
 			else
@@ -221,10 +221,10 @@ public class UI_Medal : MonoBehaviour {
 			break;
 			
 		case 3:
-			if(gl.nowMedalNum >= needMedalNum[3])
+			if(gl.Medal >= needMedalNum[3])
 			{
-				gl.nowMedalNum -= needMedalNum[3];
-				Charge.bolt += getEneryNum[3];
+				gl.Medal -= needMedalNum[3];
+				Charge.energyNum += getEneryNum[3];
 				Helper.ToastShow("恭喜您兑换成功！");
 			}	
 			else
@@ -234,10 +234,10 @@ public class UI_Medal : MonoBehaviour {
 			break;
 			
 		case 4:
-			if(gl.nowMedalNum >= needMedalNum[3])
+			if(gl.Medal >= needMedalNum[3])
 			{
-				gl.nowMedalNum -= needMedalNum[3];
-				Charge.bolt += getEneryNum[3];
+				gl.Medal -= needMedalNum[3];
+				Charge.energyNum += getEneryNum[3];
 				Helper.ToastShow("恭喜您兑换成功！");
 			}	
 			else
@@ -269,7 +269,7 @@ public class UI_Medal : MonoBehaviour {
 	
 	void ShowUI()
 	{
-		nowMedal.text = string.Empty+gl.nowMedalNum;
+		nowMedal.text = string.Empty+gl.Medal;
 		nowTime.text = string.Empty+TimeTool.Time2Normal2((int)gl.nowTime);
 	}
 	

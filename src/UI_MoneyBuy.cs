@@ -31,8 +31,8 @@ public class UI_MoneyBuy : UnityEngine.MonoBehaviour
 	public void ExitMoney(GameObject obj)
 	{
 		moneyPanel.GetComponent<TweenScale> ().PlayReverse ();
-		// onFinished is not cleared here, so each close adds one more ShowMain call, and later
-		// closes dispatch the events several times.
+		// Old callbacks are cleared first, so each close dispatches the events once.
+		moneyPanel.GetComponent<TweenScale> ().onFinished.Clear ();
 		moneyPanel.GetComponent<TweenScale> ().onFinished.Add (new EventDelegate(this,"ShowMain"));
 	}
 	

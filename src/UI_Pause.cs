@@ -44,7 +44,7 @@ public class UI_Pause : MonoBehaviour {
 		// GameObject.Find searches the whole scene, and it only finds active objects.
 		lingminNum = GameObject.Find("lingminNum").GetComponent<UILabel>();
 		lingminSlider = transform.Find("Global/lingminSlider").GetComponent<UISprite>();
-		lingminSlider.GetComponent<UISlider>().sliderValue = gl.lingminValue;
+		lingminSlider.GetComponent<UISlider>().sliderValue = gl.LingminValue;
 		completePanel = transform.Find ("normal").gameObject;
 		comlete_regularstagepanel = transform.Find ("wujinSpecial").gameObject;
 		// Only the panel for the current mode is set up. score2/wave2 and the level-task fields
@@ -77,6 +77,8 @@ public class UI_Pause : MonoBehaviour {
 	{	
 		UIEventListener.Get(goto1).onClick = GotoGame;
 		UIEventListener.Get(exit).onClick = ExitGame;
+		UIEventListener.Get(lingminAdd).onClick = AddLingmin;
+		UIEventListener.Get(lingminRemove).onClick = RemoveLingmin;
 	}
 	/**
 	 * 再来一次，重新开始游戏
@@ -117,16 +119,16 @@ public class UI_Pause : MonoBehaviour {
 			Loading.GetInstance().loadSceneToMain("UIMain");
 		}
 		// Task data is saved on both exit paths, after the scene load has been started.
-		PlayerTaskDataManager.SaveData ();
+		TaskRecord.SaveData ();
 	}
 	
-	public void AddLingmin()
+	public void AddLingmin(GameObject obj)
 	{
 		lingminSlider.GetComponent<UISlider> ().sliderValue += 0.01f;
 		getValue();
 	}
 	
-	public void RemoveLingmin()
+	public void RemoveLingmin(GameObject obj)
 	{
 		lingminSlider.GetComponent<UISlider> ().sliderValue -= 0.01f;
 		getValue();
@@ -136,8 +138,8 @@ public class UI_Pause : MonoBehaviour {
 	{
 		// Stores sensitivity as a 0-100 integer as well as the raw 0-1 slider value, e.g. 0.374
 		// gives 37.
-		gl.lingminNum = Mathf.RoundToInt(lingminSlider.GetComponent<UISlider>().sliderValue * 100);
-		gl.lingminValue = lingminSlider.GetComponent<UISlider>().sliderValue;
+		gl.LingminSetting = Mathf.RoundToInt(lingminSlider.GetComponent<UISlider>().sliderValue * 100);
+		gl.LingminValue = lingminSlider.GetComponent<UISlider>().sliderValue;
 	}
 	/**
 	 * 实时更新显示界面

@@ -96,6 +96,8 @@ public class UI_PlayerInfo : MonoBehaviour
 	
 	void Update() 
 	{
+		// The fight number is cached before ShowInfo, so the label shows this frame's value.
+		_heroFightNum = PlayerDataManager.GetFightNum();
 		ShowPressUI();
 		ShowInfo();
 		ShowNewItem();
@@ -103,9 +105,6 @@ public class UI_PlayerInfo : MonoBehaviour
 		this.CheckRedTip();
 		this.ShowBoomEffect();
 		this.ShowChargeIcon();
-		// The fight number is cached after ShowInfo has already run this frame, so the label
-		// always shows the previous frame's value.
-		_heroFightNum = PlayerDataManager.GetFightNum();
 		chargeTab.SetActive(GameState.chargeState == 1);
 	}
 	
@@ -201,6 +200,7 @@ public class UI_PlayerInfo : MonoBehaviour
 		UIEventListener.Get(this.chargeTab).onClick = OpenChargePanel;
 		UIEventListener.Get(this.chargeServerBG).onClick = CloseChargePanel;
 		UIEventListener.Get(this.guiderPanelObjConfirmBtn).onClick = CloseGuide;
+		UIEventListener.Get(exitTab).onClick = ExitPlayerInfo;
 	}
 	
 	//关闭引导包
@@ -330,7 +330,7 @@ public class UI_PlayerInfo : MonoBehaviour
 		// turns it back on.
 		if(GuiderManager.StepCheck(59 , 1 , 1))
 		{
-			PlanTool.Instance.AddTimeTask("GuiderClickBoom",tw.duration,GuiderClickBoom,null,  1);
+			PlanTool.TaskManager.Instance().AddTimeTask("GuiderClickBoom",tw.duration,GuiderClickBoom,null,  1);
 			UICamera.touchEnabled = false;
 		}
 	}
@@ -405,7 +405,7 @@ public class UI_PlayerInfo : MonoBehaviour
 				UICamera.touchEnabled = false;
 				GuiderManager.curStep = 51;
 			}
-			PlanTool.Instance.AddTimeTask("guiderchecktimetool",levelUpBg.GetComponent<TweenPosition>().duration,GuiderCloseEnforce,null,1);
+			PlanTool.TaskManager.Instance().AddTimeTask("guiderchecktimetool",levelUpBg.GetComponent<TweenPosition>().duration,GuiderCloseEnforce,null,1);
 		}
 		
 		
@@ -469,9 +469,9 @@ public class UI_PlayerInfo : MonoBehaviour
 			
 	private void ShowInfoCb()
 	{
-		if(AudioManger.Instance != null)
+		if(AudioManger.instance != null)
 		{
-			AudioManger.Instance.PlayGeneAudio(this.gameObject , AudioCfg.UISound.OpenPanel);
+			AudioManger.instance.PlayGeneAudio(this.gameObject , AudioCfg.UISound.OpenPanel);
 		}
 		// This flag flips the right panel open or shut; isShowWeapon is a separate flag for the
 		// weapon panel.
@@ -502,9 +502,9 @@ public class UI_PlayerInfo : MonoBehaviour
     //显示武器界面
 	public void ClickShowWeaponPanel(GameObject go)
 	{
-		if(AudioManger.Instance != null)
+		if(AudioManger.instance != null)
 		{
-			AudioManger.Instance.PlayGeneAudio(this.gameObject , AudioCfg.UISound.OpenPanel);
+			AudioManger.instance.PlayGeneAudio(this.gameObject , AudioCfg.UISound.OpenPanel);
 		}
 		// The flag flips before the panel hides, so HiderOver decides from the new value.
 		this.isShowWeapon = !this.isShowWeapon;
@@ -572,9 +572,9 @@ public class UI_PlayerInfo : MonoBehaviour
 		playerRight.GetComponent<TweenPosition>().onFinished.Clear();
 		playerRight.GetComponent<TweenPosition>().PlayReverse();
 		playerRight.GetComponent<TweenPosition>().onFinished.Add(new EventDelegate(this,"Close"));
-		if(AudioManger.Instance != null)
+		if(AudioManger.instance != null)
 		{
-			AudioManger.Instance.PlayGeneAudio(this.gameObject , AudioCfg.UISound.ClosePanel);
+			AudioManger.instance.PlayGeneAudio(this.gameObject , AudioCfg.UISound.ClosePanel);
 		}
 	}
 

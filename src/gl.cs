@@ -228,6 +228,48 @@ public class gl{
 	public static bool IsMissionFailed = false;
 	public static bool IsSecretFound = false;
 	public static float StoredTimeOffset = 0f;
+	//关卡状态：-1失败 1胜利 2重来 3成功事件 0进行中 6慢镜头 4和7空闲
+	public static int Kais = 0;
+	public static bool isStart = false;
+	public static bool isWujinStart = false;
+	public static bool isWujinFinished = false;
+	public static float timeCount = 0f;
+	public static bool DYSTaskCheck = false;
+	public static int JiFen = 0;
+	public static bool isShooting = false;
+	public static bool isRuning = false;
+	public static int userBulletNum = 300;
+	public static int AllowCurScore = 250;
+	public static bool canShootObj = true;
+	public static bool hasPlayStory = false;
+	public static bool MainloadingOver = false;
+	//活动开关
+	public static int Christmas = 0;
+	public static bool ChargeVersion = false;
+	public static bool TaskVersion = false;
+	//勋章
+	public static int chooseTime = 0;
+	public static float nowTime = 0f;
+	public static int ispaution = 0;
+	public static int isHaveOneMetalGroup = 0;
+	//无尽与闯关
+	public static bool isRegularStage = false;
+	public static bool isGoActClick = false;
+	public static bool isEndless = false;
+	public static bool isFlish = false;
+	public static int bestScore = 0;
+	public static int stageIndex = 0;
+	public static int wave = 0;
+	public static int stagein = 0;
+	//支付
+	public static int payState = 0;
+	public static int timeoutState = 0;
+	public static int totalPaid = 0;
+	public static int lastPackTier = 0;
+	public static int rank = 0;
+	public static bool serverFlag52 = false;
+	public static bool serverFlag53 = false;
+	public static bool serverFlag54 = false;
 
 	/// <summary>
 	/// Reads PlayerPrefs on every get, defaulting to 50; the setter writes through. These

@@ -88,9 +88,8 @@ public class sniperGun : BasicPlayerGun
 		if (bulletTransform == null) {
 			return;
 		}
-		// The hole is placed at the struck object's pivot, not at hit.point, then pushed 0.5 units
-		// along that object's forward.
-		bulletTransform.position = hit.transform.position;
+		// The hole is placed at hit.point, then pushed 0.5 units along the struck object's forward.
+		bulletTransform.position = hit.point;
 		bulletTransform.rotation = hit.transform.rotation;
 		bulletTransform.transform.position += bulletTransform.transform.forward * 0.5f;
 	}
