@@ -1,5 +1,7 @@
 // Shared test helper: plays the host's part. It builds a scene's objects from their paths, runs
 // frames, clicks, and resets all static state between tests (tests run one at a time).
+global using Random = UnityEngine.Random;
+global using Object = UnityEngine.Object;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -32,7 +34,8 @@ public abstract class SceneTest
 
 	/// <summary>
 	/// Finds or makes each object of the paths under root; a suffix adds components:
-	/// L label, S sprite, B box collider (a button), T TweenScale, P TweenPosition, R TweenRotation.
+	/// L label, S sprite, B box collider (a button), T TweenScale, P TweenPosition, R TweenRotation,
+	/// H hides the object.
 	/// </summary>
 	protected static GameObject Make(string root, params string[] paths) => Make(GameObject.Find("/" + root) ?? new GameObject(root), paths);
 	protected static GameObject Make(GameObject top, params string[] paths)
@@ -47,22 +50,40 @@ public abstract class SceneTest
 					go = c.gameObject;
 				}
 			foreach (char k in parts.Length > 1 ? parts[1] : "")
-				go.AddComponent(k switch {
+				if (k == 'H') go.SetActive(false);
+				else go.AddComponent(k switch {
 					'L' => typeof(UILabel), 'S' => typeof(UISprite), 'B' => typeof(BoxCollider),
 					'T' => typeof(TweenScale), 'P' => typeof(TweenPosition), _ => typeof(TweenRotation) });
 		}
 		return top;
 	}
 
-	/// <summary>Adds a script as the scene holds it: its fields are set before Awake runs.</summary>
+	/// <summary>
+	/// Adds a script as the scene holds it, its fields set before Awake runs: a public field gets
+	/// the child named after it (or that child's component), then fields sets the rest.
+	/// </summary>
 	protected static T Add<T>(GameObject go, Action<T> fields = null) where T : Component
 	{
 		bool was = go.activeSelf;
-		go.SetActive(fields == null && was);
+		go.SetActive(false);
 		T c = go.AddComponent<T>();
+		foreach (FieldInfo f in typeof(T).GetFields()) {
+			Transform t = go.transform.Find(f.Name);
+			if (t != null && f.FieldType == typeof(GameObject)) f.SetValue(c, t.gameObject);
+			else if (t != null && typeof(Component).IsAssignableFrom(f.FieldType))
+				f.SetValue(c, t.GetComponentsInChildren<Component>(true).FirstOrDefault(f.FieldType.IsInstanceOfType));
+		}
 		fields?.Invoke(c);
 		go.SetActive(was);
 		return c;
+	}
+
+	/// <summary>The keys of the listed events, in the order they are dispatched.</summary>
+	protected static List<string> Listen(params string[] keys)
+	{
+		List<string> got = new List<string>();
+		foreach (string k in keys) EventManager.GetInstance().addEvent(k, (d, p) => got.Add(k));
+		return got;
 	}
 
 	protected static GameObject At(GameObject root, string path) => root.transform.Find(path).gameObject;
