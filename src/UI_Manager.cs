@@ -61,6 +61,11 @@ public class UI_Manager : MonoBehaviour
 
     void openMainUI(object obj, int tag = 0)
     {
+        // Back to the main menu: the panels this manager opens are closed.
+        shopPanel.gameObject.SetActive(false);
+        levelPanel.gameObject.SetActive(false);
+        UI_PlayerInfo.gameObject.SetActive(false);
+        arsenalPanel.gameObject.SetActive(false);
     }
 
     void openShopUI(object obj, int tag = 0)
