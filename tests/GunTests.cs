@@ -62,6 +62,7 @@ public class GunTests : SceneTest
 		enemy.AddComponent<Rigidbody>();
 		AILevelBasic ai = enemy.AddComponent<AILevelBasic>();
 		ai.hp = 1000;
+		gl.ShootDamageAdd = 20;
 		foreach (Transform t in enemy.transform) t.tag = "enemy";
 		At(enemy, "ColliderBody").transform.position = new Vector3(0, 0, 10);
 		At(enemy, "head").transform.position = new Vector3(0, 0, 12);
@@ -69,7 +70,7 @@ public class GunTests : SceneTest
 		Assert.Equal(1000, ai.hp);
 		Run(60);
 		g.Shoot();
-		Assert.InRange(ai.hp, 896, 905);
+		Assert.InRange(ai.hp, 876, 885);
 		Assert.Equal(AudioCfg.Gun.KNIFESHOOT, g.GetComponent<AudioSource>().clip.name);
 		Assert.NotEqual(Vector3.zero, Camera.main.transform.localPosition);
 		Run(30);
@@ -79,7 +80,7 @@ public class GunTests : SceneTest
 		g.UseAlternateSound = true;
 		ai.hp = 1000;
 		g.Shoot();
-		Assert.InRange(ai.hp, 1000 - 156.5f, 1000 - 142);
+		Assert.InRange(ai.hp, 1000 - 186.5f, 1000 - 172);
 		Assert.True(gl.GoldEarned >= 100 && g.GunMagLast == 1);
 		Assert.Equal(AudioCfg.Gun.SNIPERSHOOT, g.GetComponent<AudioSource>().clip.name);
 		Run(60);
@@ -87,7 +88,7 @@ public class GunTests : SceneTest
 		Run();
 		g.Shoot();
 		Assert.Equal(0, g.GunMagLast);
-		Assert.InRange(ai.hp, 1000 - 156.5f, 1000 - 142);
+		Assert.InRange(ai.hp, 1000 - 186.5f, 1000 - 172);
 		Assert.True(gl.HasPendingRepick && gl.IsReloading);
 		Run(99);
 		Assert.Equal(0, g.GunMagLast);

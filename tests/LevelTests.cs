@@ -66,6 +66,8 @@ public class LevelTests : SceneTest
 		Run();
 		Assert.True(m.WujinAccountPanel.activeSelf);
 		Assert.Equal(new[] { "GameSuccess", "GameSuccess", "WujinEnterGate", "GameSuccess" }, got);
+		Restart();
+		Assert.Equal(1, LevelDataManager.GetInstance().levelTask[0, 3, 0]);
 	}
 
 	[Fact]
