@@ -164,7 +164,7 @@ public class PlayerTests : SceneTest
 
 		At<UISprite>(p, "lottery/lotteryNum").spriteName = "baopo8";
 		Run();
-		Assert.Single(At(p, "lottery").GetComponentsInChildren<Transform>().Where(t => t.name == "lotteryEffect(Clone)"));
+		Assert.Single(At(p, "lottery").GetComponentsInChildren<Transform>(), t => t.name == "lotteryEffect(Clone)");
 		Run(105);
 		Assert.Equal(2, At(p, "lottery").GetComponentsInChildren<Transform>().Count(t => t.name == "lotteryEffect(Clone)"));
 	}
