@@ -1,6 +1,8 @@
 // The start: does the engine's part for one level and no more. It builds the objects the level
 // scene holds for UIManage and sniperGun, adds the scripts, runs frames, fires at the enemy until
-// it is dead, presses M and prints what happened. All game logic is the project's own.
+// it is dead, presses M and prints what happened. Each run reads the saved daily-task record
+// first, so a second run with the same data folder adds its cleared stage to the first. All game
+// logic is the project's own.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -40,9 +42,14 @@ static class Program
 		// The UI sits apart from the 3D world, out of the gun's line of fire.
 		ui.transform.position = new Vector3(1000, 0, 0);
 		gl.isStart = true;
+		// The saved daily-task record is read before the level, so this run adds to the last one.
+		TaskRecord.ReadData();
+		// UIManage's panel fields are set before it wakes, as the scene holds them.
+		ui.SetActive(false);
 		UIManage hud = ui.AddComponent<UIManage>();
 		foreach (string field in new[] { "GamePanel", "uiCamera" }.Concat(panels))
 			typeof(UIManage).GetField(field).SetValue(hud, ui.transform.Find(field).gameObject);
+		ui.SetActive(true);
 
 		// The camera with the gun; the gun's fields are set before it wakes, as the scene holds them.
 		GameObject cam = new GameObject("FPScamra") { tag = "MainCamera" };
@@ -83,5 +90,7 @@ static class Program
 		Console.WriteLine("Panels shown: " + string.Join(", ", panels.Where(p => ui.transform.Find(p).gameObject.activeSelf)));
 		TaskRecord.CopyInfo copy = TaskRecord.Instance.copyList.Last();
 		Console.WriteLine("Task recorded: cleared chapter " + copy.chapter + " stage " + copy.num + " (" + copy.level + "), saved under " + Application.persistentDataPath);
+		TaskRecord saved = LocalDataManager.readData<TaskRecord>(null);
+		Console.WriteLine("Cleared stages in the saved record: " + saved.copyList.Count(c => c.chapter > 0));
 	}
 }

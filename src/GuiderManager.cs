@@ -2,27 +2,35 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 新手引导：curStep是最后完成的一步，存档在PlayerPrefs；第lastStep步完成后引导结束
+/// 新手引导：curStep是最后完成的一步，每次写入都存到PlayerPrefs；第lastStep步完成后引导结束
 /// </summary>
 public class GuiderManager
 {
 	public const int lastStep = 59;
 	private const string stepKey = "GuiderStep";
 
-	public static int curStep = PlayerPrefs.GetInt(stepKey, 0);
+	private static int _curStep = PlayerPrefs.GetInt(stepKey, 0);
+	public static int curStep {
+		get{
+			return _curStep;
+		}
+		set{
+			_curStep = value;
+			PlayerPrefs.SetInt(stepKey, _curStep);
+		}
+	}
 	public static bool isErery20S = false;
 	public static int alarmObstacle = 0;
 
 	public static void LoadGuider()
 	{
-		curStep = PlayerPrefs.GetInt(stepKey, 0);
+		_curStep = PlayerPrefs.GetInt(stepKey, 0);
 	}
 
 	//完成一步并存档
 	public static void FinishStep(int step)
 	{
 		curStep = step;
-		PlayerPrefs.SetInt(stepKey, step);
 	}
 
 	public static bool IsFinishGuide()

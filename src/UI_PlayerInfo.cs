@@ -620,14 +620,14 @@ public class UI_PlayerInfo : MonoBehaviour
 	{
 		playerRight.GetComponent<TweenPosition>().PlayReverse();
 		playerTop.GetComponent<TweenPosition>().PlayReverse();
-		playerRight.GetComponent<TweenPosition>().onFinished.Add(new EventDelegate(this,"ShowMainPanel"));
+		playerTop.GetComponent<TweenPosition>().onFinished.Add(new EventDelegate(this,"ShowMainPanel"));
 	}
 	
 	
 	public void ShowMainPanel()
 	{
 		NGUITools.SetActive(PlayerPanel, false);
-		playerRight.GetComponent<TweenPosition>().onFinished.Clear();
+		playerTop.GetComponent<TweenPosition>().onFinished.Clear();
 	}
 	
     //显示基础属性详情

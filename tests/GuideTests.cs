@@ -42,6 +42,12 @@ public class GuideTests : SceneTest
 		Assert.True(UICamera.touchEnabled);
 		Assert.Equal(59, GuiderManager.curStep);
 		Assert.Equal(new[] { "GuiderLevelThree", "GuiderClickBoom" }, got);
+		Restart();
+		Assert.True(GuiderManager.IsFinishGuide());
+		p = PlayerTests.Player().gameObject;
+		Run();
+		Click(p, "lottery");
+		Assert.True(UICamera.touchEnabled);
 	}
 
 	[Fact]

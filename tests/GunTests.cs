@@ -12,7 +12,7 @@ public class GunTests : SceneTest
 		void OnRayHit(BarrierInfo info) { got.Add(info.damage); }
 	}
 
-	static sniperGun Gun(System.Action<sniperGun> fields = null)
+	internal static sniperGun Gun(System.Action<sniperGun> fields = null)
 	{
 		GameObject cam = Make("FPScamra", "gun", "gun/flame"), pool = Make("EeffectPool", "bulletHoleOne:H");
 		cam.tag = "MainCamera";

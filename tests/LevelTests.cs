@@ -16,6 +16,7 @@ public class LevelTests : SceneTest
 			"WujinAccountPanel:H", "WujinFinishPanel:H", "WujinGotoAwardPanel:H");
 		At(ui, "uiCamera").AddComponent<Camera>();
 		At(ui, "SuccessPanel").AddComponent<UI_Success>();
+		At(ui, "FuhuoPanel").AddComponent<UI_Fuhuo>();
 		return Add<UIManage>(ui);
 	}
 
@@ -29,9 +30,12 @@ public class LevelTests : SceneTest
 		m.FuhuoPanel.GetComponent<TweenScale>().onFinished.Add(new EventDelegate(() => stale++));
 		UI_Fuhuo.timeNum = 0;
 		gl.Kais = -1;
-		Run(60);
-		Assert.True(m.FuhuoPanel.activeSelf && !m.WujinAwardFailPanel.activeSelf);
-		Assert.Equal(new[] { 6, 0, 4, 0 }, new[] { UI_Fuhuo.timeNum, (int)Time.timeScale, gl.Kais, stale });
+		Run();
+		Assert.Equal(new[] { 6, 0, 4 }, new[] { UI_Fuhuo.timeNum, (int)Time.timeScale, gl.Kais });
+		Run(45, 0.125f);
+		Assert.True(m.FuhuoPanel.activeSelf && !m.WujinAwardFailPanel.activeSelf && !m.FailPanel.activeSelf && stale == 0);
+		Run(4, 0.125f);
+		Assert.True(!m.FuhuoPanel.activeSelf && m.FailPanel.activeSelf);
 		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "TaskRecord.xml")));
 		gl.isWujinFinished = true;
 		gl.Kais = -1;
@@ -44,17 +48,25 @@ public class LevelTests : SceneTest
 	[Fact]
 	public void WinSettlesALevelOnceAndShowsTheEndlessPanels()
 	{
-		UIManage m = Level(3);
+		UIManage m = Level(0);
+		m.transform.position = new Vector3(1000, 0, 0);
 		GuiderManager.FinishStep(26);
+		sniperGun g = GunTests.Gun();
+		GameObject enemy = Make("enemy", "head:B");
+		enemy.AddComponent<Rigidbody>();
+		enemy.AddComponent<AILevelBasic>().hp = 1;
+		At(enemy, "head").tag = "enemy";
+		At(enemy, "head").transform.position = new Vector3(0, 0, 10);
 		List<string> got = Listen(EventKey.GameSuccess, EventKey.WujinEnterGate);
-		Run();
-		gl.timeCount = 2.5f;
+		Run(60);
+		g.Shoot();
+		gl.timeCount = 300.99f;
 		gl.isShooting = true;
 		gl.Kais = 1;
 		Run();
 		Assert.Equal(new[] { "GameSuccess" }, got);
 		TaskRecord.CopyInfo copy = TaskRecord.Instance.copyList.Single();
-		Assert.Equal(new[] { 1, 4, 1, 2, 0, 4 }, new[] { copy.chapter, copy.num, LevelDataManager.GetInstance().levelTask[0, 3, 0], gl.JiFen, (int)Time.timeScale, gl.Kais });
+		Assert.Equal(new[] { 1, 1, 1, 1, 301, 0, 4 }, new[] { copy.chapter, copy.num, gl.KillCount, gl.HeadshotCount, gl.JiFen, (int)Time.timeScale, gl.Kais });
 		Assert.True(m.SuccessPanel.activeSelf && !gl.isShooting);
 		Assert.NotNull(GameObject.Find("next(Clone)"));
 		gl.isWujinStart = true;
@@ -67,7 +79,14 @@ public class LevelTests : SceneTest
 		Assert.True(m.WujinAccountPanel.activeSelf);
 		Assert.Equal(new[] { "GameSuccess", "GameSuccess", "WujinEnterGate", "GameSuccess" }, got);
 		Restart();
-		Assert.Equal(1, LevelDataManager.GetInstance().levelTask[0, 3, 0]);
+		GameObject p = Pause().gameObject;
+		Run();
+		Assert.Equal(new[] { true, false, true }, new[] { "s0", "s1", "s2" }.Select(s => At<UISprite>(p, s).enabled));
+		Level(0);
+		Run();
+		gl.Kais = 1;
+		Run();
+		Assert.Equal(new[] { 1, 1, 1 }, Enumerable.Range(0, 3).Select(i => LevelDataManager.GetInstance().levelTask[0, 0, i]));
 	}
 
 	[Fact]

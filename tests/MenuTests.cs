@@ -21,8 +21,9 @@ public class MenuTests : SceneTest
 			Assert.True(At(ui, panels[i]).activeSelf);
 		}
 		Click(ui, "ShopPanel/exit");
+		Click(ui, "PlayerPanel/playerTop/exitPlayerInfo");
 		Run(60);
-		Assert.False(At(ui, "ShopPanel").activeSelf);
+		Assert.False(At(ui, "ShopPanel").activeSelf || At(ui, "PlayerPanel").activeSelf);
 		EventManager.GetInstance().dispath(EventKey.RETURN_MAIN, null);
 		Assert.All(panels, p => Assert.False(At(ui, p).activeSelf));
 		Object.Destroy(m);
