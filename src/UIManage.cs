@@ -166,6 +166,7 @@ public class UIManage : MonoBehaviour
 						TaskRecord.SaveData ();
 				} else if (gl.Kais == 3) {
 						EventManager.GetInstance ().dispath (EventKey.GameSuccess, null, 0);
+						gl.Kais = 4;
 						TaskRecord.SaveData ();
 				} else if (gl.Kais == 0) {
 						// When the allowed score falls to 0 the game switches to failure; it is

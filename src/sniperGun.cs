@@ -156,7 +156,7 @@ public class sniperGun : BasicPlayerGun
 					// OnHit goes to the root object; a root with no receiver is ignored.
 					hit.transform.root.SendMessage ("OnHit", m_shootInfo,SendMessageOptions.DontRequireReceiver);
 					//击中敌人特效
-						Quaternion rotation = Quaternion.Euler (hit.transform.forward.normalized);
+						Quaternion rotation = Quaternion.LookRotation (hit.transform.forward.normalized, Vector3.up);
 						GameObject hitParticle = (GameObject)Instantiate (hitPrefab, hit.point, rotation);
 
 						Destroy (hitParticle, .5f);
@@ -186,15 +186,18 @@ public class sniperGun : BasicPlayerGun
 			if (hit.collider.tag.CompareTo ("EnemyHead") == 0) {
 				AILevelBasic ai=hit.transform.root.GetComponent<AILevelBasic>();
 				m_shootInfo.value = AddGunDamageBuf(m_shootInfo.value,ai,m_shootInfo);
+				m_shootInfo.hitPos= hit.point;
+				m_shootInfo.hurtDir = hit.transform.forward.normalized;
 				// RequireReceiver makes Unity log an error when nothing up the hierarchy handles
 				// OnHit.
 				hit.transform.SendMessageUpwards("OnHit",m_shootInfo,SendMessageOptions.RequireReceiver);
 				//击中敌人特效
-				Quaternion rotation = Quaternion.Euler (hit.transform.forward.normalized);
+				Quaternion rotation = Quaternion.LookRotation (hit.transform.forward.normalized, Vector3.up);
 				GameObject hitParticle = (GameObject)Instantiate (hitPrefab, hit.point, rotation);
 				Destroy (hitParticle, .5f);
 
-				Destroy(gameObject);
+				// The struck head's collider is removed, not the gun, so one head takes one such hit.
+				Destroy(hit.collider);
 				gl.IsHeadHit = true;
 			}
 
@@ -236,7 +239,7 @@ public class sniperGun : BasicPlayerGun
 				m_shootInfo.value = AddGunDamageBuf(m_shootInfo.value,ai,m_shootInfo);
 				hit.transform.root.SendMessage ("OnHit", m_shootInfo,SendMessageOptions.DontRequireReceiver);
 				//击中敌人特效
-				Quaternion rotation = Quaternion.Euler (hit.transform.forward.normalized);
+				Quaternion rotation = Quaternion.LookRotation (hit.transform.forward.normalized, Vector3.up);
 				GameObject hitParticle = (GameObject)Instantiate (hitBloodPrefab, hit.point, rotation);
 				if(AudioManger.instance!=null)
 				{

@@ -104,7 +104,7 @@ public class GunTests : SceneTest
 	{
 		Make("audio").AddComponent<AudioManger>();
 		sniperGun g = Gun(x => x._mData.bulletCapacity = 9);
-		string[] tags = { "shuinidun", "prop", "Scene", "Ground", "Bird2" };
+		string[] tags = { "EnemyHead", "shuinidun", "prop", "Scene", "Ground", "Bird2" };
 		foreach (string tag in tags) {
 			GameObject t = Target(tag, tag, 10, 0.4f);
 			Hits h = t.AddComponent<Hits>();
@@ -113,6 +113,8 @@ public class GunTests : SceneTest
 			Assert.Equal(tag == "Scene" || tag == "Ground" ? 0 : 1, h.got.Count);
 			Assert.Equal(tag == "Scene", GameObject.Find("wall(Clone)") != null);
 			Assert.Equal(tag == "Bird2", GameObject.Find("blood(Clone)") != null && t.GetComponent<AudioSource>().clip.name == AudioCfg.Player.HIT_METAL);
+			Run();
+			Assert.True(g != null && (t.GetComponent<Collider>() == null) == (tag == "EnemyHead"));
 			Object.Destroy(t);
 			Run();
 		}

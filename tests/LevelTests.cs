@@ -77,7 +77,9 @@ public class LevelTests : SceneTest
 		gl.Kais = 1;
 		Run();
 		Assert.True(m.WujinAccountPanel.activeSelf);
-		Assert.Equal(new[] { "GameSuccess", "GameSuccess", "WujinEnterGate", "GameSuccess" }, got);
+		gl.Kais = 3;
+		Run(2);
+		Assert.Equal(new[] { "GameSuccess", "GameSuccess", "WujinEnterGate", "GameSuccess", "GameSuccess" }, got);
 		Restart();
 		GameObject p = Pause().gameObject;
 		Run();
