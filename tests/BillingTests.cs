@@ -1,4 +1,4 @@
-// Section H: what MMSDK does with the billing SDK's reports.
+// What MMSDK does with the billing SDK's reports.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Section J: the effect scripts over the effect toolkit's replacement.
+// The effect scripts over the effect toolkit's replacement.
 using UnityEngine;
 using Xunit;
 

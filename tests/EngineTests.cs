@@ -1,4 +1,4 @@
-// Section A: the scripts that run on the engine alone, gl and glFuncion.
+// The scripts that run on the engine alone, gl and glFuncion.
 using UnityEngine;
 using Xunit;
 

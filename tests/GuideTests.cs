@@ -1,4 +1,4 @@
-// Section D: the tutorial guide through the player panel and the level HUD.
+// The tutorial guide through the player panel and the level HUD.
 using UnityEngine;
 using Xunit;
 

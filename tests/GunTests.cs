@@ -1,4 +1,4 @@
-// Section I: the sniper gun under a camera, shooting at targets built as a level holds them.
+// The sniper gun under a camera, shooting at targets built as a level holds them.
 using PathologicalGames;
 using UnityEngine;
 using Xunit;

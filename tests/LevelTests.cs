@@ -1,4 +1,4 @@
-// Section E: the in-level HUD (UIManage) and the pause panel (UI_Pause).
+// The in-level HUD (UIManage) and the pause panel (UI_Pause).
 using UnityEngine;
 using Xunit;
 

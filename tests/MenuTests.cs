@@ -1,4 +1,4 @@
-// Section F: the main menu panels.
+// The main menu panels.
 using UnityEngine;
 using Xunit;
 

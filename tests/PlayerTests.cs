@@ -1,4 +1,4 @@
-// Section G: the player panel (UI_PlayerInfo) and the level-up popup (UI_PlayerStrengthen).
+// The player panel (UI_PlayerInfo) and the level-up popup (UI_PlayerStrengthen).
 using UnityEngine;
 using Xunit;
 

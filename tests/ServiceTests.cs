@@ -1,4 +1,4 @@
-// Section C: daily task record, timed tasks and audio.
+// Daily task record, timed tasks and audio.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Section B: the inventory example, the word filter and UITest.
+// The inventory example, the word filter and UITest.
 using UnityEngine;
 using Xunit;
 
