@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Security.Policy;
 using System;
 
 public class TimeTool
@@ -10,22 +9,18 @@ public class TimeTool
     }
 
     /// <summary>
-    /// The epoch is taken as local midnight 1970-01-01, so timestamps here are local-time based and
-    /// round-trip with ConvertDateTime2Unix.
+    /// The epoch is midnight 1970-01-01 UTC, shown in local time, so timestamps here are Unix times
+    /// and round-trip with ConvertDateTime2Unix.
     /// </summary>
     public static DateTime ConvertUnix2DateTime(double timestamp)
     {
-        DateTime dateTime = DateTime.MinValue;
-        dateTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(timestamp);
-        return dateTime;
+        return TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(timestamp);
     }
 
     public static double ConvertDateTime2Unix(DateTime datetime)
     {
-        double timestamp = 0.0;
         DateTime dt = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-        timestamp = (datetime - dt).TotalSeconds;
-        return timestamp;
+        return (datetime - dt).TotalSeconds;
     }
 
     /// <summary>
