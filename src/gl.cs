@@ -129,7 +129,7 @@ public class gl{
 	public static bool IsAimSafe = false;
 	public static bool IsDemonClicked = false;
 	//灵敏度
-	private static float mling_PlayerPrefs = 50f;
+	private static float _mlingmin = 50f;
 	private static float _mlingminValue = 0.5f;
 	public static int KillStreak = 0;
 	public static int RescueCount = 0;
@@ -277,12 +277,12 @@ public class gl{
 	/// </summary>
 	public static float LingminSetting {
 		get{
-			mling_PlayerPrefs = PlayerPrefs.GetFloat("mlingmin",50);
-			return mling_PlayerPrefs;
+			_mlingmin = PlayerPrefs.GetFloat("mlingmin",50);
+			return _mlingmin;
 		}
 		set{
-			mling_PlayerPrefs = value;
-			PlayerPrefs.SetFloat("mlingmin",mling_PlayerPrefs);
+			_mlingmin = value;
+			PlayerPrefs.SetFloat("mlingmin",_mlingmin);
 		}
 	}
 

@@ -2,17 +2,17 @@ using UnityEngine;
 public class glFuncion {
 	/// <summary>
 	/// Toggles every renderer and collider on the object and its children, inactive ones included;
-	/// a = true shows and enables them.
+	/// isShow = true shows and enables them.
 	/// </summary>
-	public static void Hide(GameObject HD,bool a){
+	public static void Hide(GameObject HD,bool isShow){
 		var rends = HD.GetComponentsInChildren<Renderer>(true);
 		foreach (var r in rends) {
-			r.enabled = a;
+			r.enabled = isShow;
 		}
 		//隐藏挂节点的下层物体
 		var cols = HD.GetComponentsInChildren<Collider>(true);
 		foreach (var cs in cols) {
-			cs.enabled = a;
+			cs.enabled = isShow;
 		}
 	}
 
@@ -137,7 +137,7 @@ public class glFuncion {
 		// The sign comes from whether the turn's normal faces upVector. From (0,0,1) to (1,0,0)
 		// with up (0,1,0) gives +90°, returned as about 1.571 radians.
 		angle *= Mathf.Sign(Vector3.Dot(normal, upVector));
-		angle *= Mathf.Deg2Rad*1;
+		angle *= Mathf.Deg2Rad;
 		return angle;
 		
 	}
@@ -186,6 +186,6 @@ public class glFuncion {
 	//对时间进行缓变
 	public static void SetTimeScale(int _time){
 		// Takes an int, so only whole scales are possible; 0 freezes time-based updates.
-		Time.timeScale = (float)_time;
+		Time.timeScale = _time;
 	}
 }
