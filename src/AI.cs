@@ -1,22 +1,22 @@
 using UnityEngine;
 public class AI : MonoBehaviour {
-	private int num;
+	private int pointCount;
 	private int run_index=0;
 	/// <summary>
 	/// At most 20 points fit; a 21st AddPoint is out of range.
 	/// </summary>
 	private Vector3[] points = new Vector3[20];
 	public void AddPoint(Vector3 pos){
-		points[num].x = pos.x;
-		points[num].y = pos.y;
+		points[pointCount].x = pos.x;
+		points[pointCount].y = pos.y;
 		
-		points[num].z = pos.z;
-		Debuger.Log ("add pint"+points[num]+"index="+num);
-		num++;
+		points[pointCount].z = pos.z;
+		Debuger.Log ("add pint"+points[pointCount]+"index="+pointCount);
+		pointCount++;
 		}
 	void Update(){
 		// Once the last added point is reached, movement stops until more points are added.
-		if (run_index > num-1) {
+		if (run_index > pointCount-1) {
 			return;		
 		}
 		if (gl.IsAiMoving) {

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 /// </summary>
 public class UIManage : MonoBehaviour
 {
-		public static GameObject flashMusic;
+		public static GameObject bloodBar;
 		public GameObject GamePanel;
 		public GameObject PausePanel;
 		public GameObject FailPanel;
@@ -28,8 +28,8 @@ public class UIManage : MonoBehaviour
 		void Awake ()
 		{
 				// Throws if no object named BloodBar is active in the scene at Awake.
-				flashMusic = GameObject.Find ("BloodBar"); 
-				flashMusic.SetActive (false);
+				bloodBar = GameObject.Find ("BloodBar"); 
+				bloodBar.SetActive (false);
 				PlayerBGmusic ();
 				
 				EventManager.GetInstance ().addEvent (EventKey.TexXieStart, new EventManager.EventCallBack (this.TexXieStart));

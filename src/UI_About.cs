@@ -2,14 +2,14 @@ using UnityEngine;
 
 public class UI_About : MonoBehaviour {
 	
-	GameObject thisPanel;
+	GameObject exitBtn;
 	UILabel curVersion;
 	UILabel stateVersion;
 
 	void Awake()
 	{
-		thisPanel = transform.Find("bg/exit").gameObject;
-		UIEventListener.Get(thisPanel).onClick = Close;
+		exitBtn = transform.Find("bg/exit").gameObject;
+		UIEventListener.Get(exitBtn).onClick = Close;
 		curVersion = transform.Find("bg/version").GetComponent<UILabel>();
 		stateVersion = transform.Find("bg/state").GetComponent<UILabel>();
 		// Falls back to "1.0" when no package version name is available.

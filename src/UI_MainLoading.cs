@@ -10,7 +10,7 @@ public class UI_MainLoading : MonoBehaviour
     private UILabel labelSpeed;
     private UILabel labelProgress;
     private int speed = 0;    //速度
-    private int old_todo;
+    private int oldSpeed;
 
     private UISprite ProgressSprite;    //进度条
 
@@ -48,7 +48,7 @@ public class UI_MainLoading : MonoBehaviour
         }
         // If the bar did not move since last frame (load stalled, or at 0), it still creeps
         // forward by 1, capped at 100, so it never freezes.
-        if (speed == old_todo)
+        if (speed == oldSpeed)
         {
             speed += 1;
             speed = speed > 100 ? 100 : speed;
@@ -60,25 +60,25 @@ public class UI_MainLoading : MonoBehaviour
             async.allowSceneActivation = true;
         }
 
-        old_todo = speed;
+        oldSpeed = speed;
 
         // Dividing by 99 makes the bar full at 99%, e.g. 99 / 99f = 1.
         ProgressSprite.fillAmount = speed / 99f;
         labelInfo.text = speed + "%";
     }
 
-    int frameRate = 0;
+    int frameCount = 0;
 
     void Update()
     {
-        ++frameRate;
+        ++frameCount;
         // The ring turns 40 degrees every third frame, so its speed depends on frame rate.
-        if (frameRate > 2)
+        if (frameCount > 2)
         {
 
             angleSpeed -= 40;
 
-            frameRate = 0;
+            frameCount = 0;
         }
 
 
