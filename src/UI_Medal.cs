@@ -33,8 +33,8 @@ public class UI_Medal : MonoBehaviour {
 	private UILabel twoEneryNum;
 	//两组的战地勋章数量
 	private UILabel twoMedalNum;
-	//主菜单的时间
-	private int selectTime = -1;
+	//勋章图标动画的帧数
+	private int iconCount = -1;
 	//主菜单时间对应的能量
 	private int[] needMedalNum = {1200,2000,3000,6000};
 	//对应获得的能量
@@ -54,7 +54,7 @@ public class UI_Medal : MonoBehaviour {
 
 	private GameObject energyPanel;
 
-	private GameObject EnergyPanel;
+	private GameObject moneyPanelView;
 	
 	void Awake()
 	{       
@@ -76,7 +76,7 @@ public class UI_Medal : MonoBehaviour {
 		twoEneryNum = transform.Find ("medalPanel/twoGroup/energyNum").GetComponent<UILabel>();
 		twoMedalNum = transform.Find ("medalPanel/twoGroup/medalNum").GetComponent<UILabel>();
 		energyPanel = transform.root.Find("EnergyPanel").gameObject;
-		EnergyPanel = transform.root.Find("EnergyPanel/MoneyPanelview").gameObject;
+		moneyPanelView = transform.root.Find("EnergyPanel/MoneyPanelview").gameObject;
 		
 		UIEventListener.Get(oneMedalBt).onClick = OneExchange;
 		UIEventListener.Get(twoMedalBt).onClick = TwoExchange;
@@ -113,8 +113,8 @@ public class UI_Medal : MonoBehaviour {
 
 	void OpenEnergyPanel(GameObject obj)
 	{
-		EnergyPanel.GetComponent<TweenScale> ().onFinished.Clear ();
-		EnergyPanel.GetComponent<TweenScale> ().PlayForward ();
+		moneyPanelView.GetComponent<TweenScale> ().onFinished.Clear ();
+		moneyPanelView.GetComponent<TweenScale> ().PlayForward ();
 		NGUITools.SetActive (energyPanel, true);
 	}
 	
@@ -253,16 +253,16 @@ public class UI_Medal : MonoBehaviour {
 	 */
 	void ShowIcon()
 	{
-		++selectTime;
+		++iconCount;
 		// The frame counter is split into steps of 3 frames over a cycle of 20 steps. Steps 0 to 8
 		// show medal0 to medal8, and steps 9 to 19 rest on medal0.
-		if(selectTime/3%20>8)
+		if(iconCount/3%20>8)
 		{
 			medalIcon.spriteName = "medal0";     
 		}
 		else
 		{
-			medalIcon.spriteName = "medal"+selectTime/3%20;  
+			medalIcon.spriteName = "medal"+iconCount/3%20;  
 		}
 		medalTime.text = string.Empty+TimeTool.Time2Normal2((int)gl.nowTime);
 	}
@@ -275,10 +275,9 @@ public class UI_Medal : MonoBehaviour {
 	
 	void ShowPanel()
 	{
-		bool isShow = true;
 		// The medal button shows only when gl.ispaution is 0 and the 3D camera's preState is 0.
 		medalBt.SetActive (gl.ispaution == 0 && mainAnim.preState == 0);
-		medalPanel.SetActive (gl.ispaution == 0 && isOpenMedal == isShow);
+		medalPanel.SetActive (gl.ispaution == 0 && isOpenMedal);
 	}
 	
 	void ShowPropNum()

@@ -27,7 +27,7 @@ public class UI_PlayerInfo : MonoBehaviour
 	public GameObject playerRight;
 	private GameObject closePlayerTab;
 	private GameObject gunPanel;
-	private bool _isShowWeapon = false;
+	private bool _isShowInfo = false;
 	private int _heroFightNum;
 	private bool _isShowAttr = true;
 	// 基本属性
@@ -230,7 +230,7 @@ public class UI_PlayerInfo : MonoBehaviour
 		PropManager.GetInstance().AddProp(10403,8);
 		PropManager.GetInstance().AddProp(10304,2);
 		PropManager.GetInstance().AddProp(10404,12);
-		PropManager.GetInstance().AddProp(10306,2);;
+		PropManager.GetInstance().AddProp(10306,2);
 		PropManager.GetInstance().AddProp(10406,20);
 		PropManager.GetInstance().AddProp(10307,2);
 		PropManager.GetInstance().AddProp(10407,20);
@@ -473,16 +473,15 @@ public class UI_PlayerInfo : MonoBehaviour
 		{
 			AudioManger.instance.PlayGeneAudio(this.gameObject , AudioCfg.UISound.OpenPanel);
 		}
-		// This flag flips the right panel open or shut; isShowWeapon is a separate flag for the
-		// weapon panel.
-		this._isShowWeapon = !this._isShowWeapon;;
+		// This flag flips the right panel open or shut; isShowWeapon is the weapon panel's flag.
+		this._isShowInfo = !this._isShowInfo;
 
-		if(this._isShowWeapon)
+		if(this._isShowInfo)
 		{
 			playerRight.GetComponent<TweenPosition>().onFinished.Clear();
 			playerRight.GetComponent<TweenPosition>().PlayForward();
 			
-			NGUITools.SetActive(playerRight.gameObject,_isShowWeapon);	
+			NGUITools.SetActive(playerRight.gameObject,_isShowInfo);	
 			this.arsenalPanel.SetActive(false);
 			
 			this.SetButState(this.infoPanel , true);
@@ -520,7 +519,7 @@ public class UI_PlayerInfo : MonoBehaviour
 	
 	private void HidePlayerInfo()
 	{
-		this._isShowWeapon = false;
+		this._isShowInfo = false;
 		playerRight.GetComponent<TweenPosition>().onFinished.Clear();
 		playerRight.GetComponent<TweenPosition>().PlayReverse();
 		playerRight.GetComponent<TweenPosition>().onFinished.Add(new EventDelegate(this,"HiderOver"));
@@ -568,7 +567,7 @@ public class UI_PlayerInfo : MonoBehaviour
 	public void ClosePlayer(GameObject go)
 	{
 		AudioManger.playerInfoOpen = false;
-		this._isShowWeapon = false;
+		this._isShowInfo = false;
 		playerRight.GetComponent<TweenPosition>().onFinished.Clear();
 		playerRight.GetComponent<TweenPosition>().PlayReverse();
 		playerRight.GetComponent<TweenPosition>().onFinished.Add(new EventDelegate(this,"Close"));
@@ -708,8 +707,6 @@ public class UI_PlayerInfo : MonoBehaviour
 	//引导点击币动画
 	private void GuiderCoinBoom(object o, int i)
 	{
-		// The first assignment is overwritten at once; only the offset of -120 takes effect.
-		GuiderBehavior.offset = new Vector3(0f, 0f, 0f);
 		GuiderBehavior.offset = new Vector3(0f, 0f, -120f);
 		GuiderManager.CheckGuidClone(58 , this.lotteryTab , true , null);
 	}
