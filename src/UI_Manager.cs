@@ -37,9 +37,7 @@ public class UI_Manager : MonoBehaviour
         }
         else
         {
-            UIRoot roots = UIRoot.list [0];
-            UI_Manager uiroot = roots.transform.GetComponent<UI_Manager>();
-            return uiroot;    
+            return UIRoot.list [0].transform.GetComponent<UI_Manager>();
         }
     }
     private void addEvent()

@@ -43,7 +43,7 @@ public class UI_PlayerStrengthen : MonoBehaviour
 			// Touch is turned back on here after StrengSuc blocked it during step 51.
 			UICamera.touchEnabled = true;
 			GuiderBehavior.offset = new Vector3(0f, 0f, -120f);
-			GameObject btn = GuiderManager.CheckGuidClone(52 , continueBtnTab , true , Close,false);
+			GuiderManager.CheckGuidClone(52 , continueBtnTab , true , Close,false);
 		}
 	}
 	
