@@ -34,15 +34,14 @@ public class sniperGun : BasicPlayerGun
 		}
 		gl.IsAimEnabled = false;
 		ShootWait = Time.time;
-		WeaponData mgunData = _mData;
-		ShootColdTime = mgunData.shootSpeedtime;
+		ShootColdTime = _mData.shootSpeedtime;
 		
 		//引用射击子弹数量
 		ShootWait = Time.time;
-		ShootDamage = mgunData.shootDamage;
+		ShootDamage = _mData.shootDamage;
 
 		m_shootInfo.shooter = shooter;
-		m_shootInfo.value = mgunData.shootDamage;
+		m_shootInfo.value = _mData.shootDamage;
 		
 		
 		//子弹数量初始化
@@ -54,9 +53,9 @@ public class sniperGun : BasicPlayerGun
 			// The total is filled from bulletCapacity only while it is still 0, so a total set
 			// before this runs is kept and also becomes the loaded magazine.
 			if(BulletTotalNumber==0)
-			BulletTotalNumber = mgunData.bulletCapacity;//每个弹夹子弹
+			BulletTotalNumber = _mData.bulletCapacity;//每个弹夹子弹
 			GunMagLast = BulletTotalNumber;//子弹总数
-			BulletNumbers = mgunData.bulletCapacity;//剩余子弹
+			BulletNumbers = _mData.bulletCapacity;//剩余子弹
 		}
 	
 		//隐藏枪口火焰
@@ -292,7 +291,7 @@ public class sniperGun : BasicPlayerGun
 				RepickCallBack();
 			} else {
 				//该换个时间执行恢复
-				PlanTool.TaskManager.Instance().AddTimeTask("snipergunresetpos",0.5f,ResetPos,null,1);
+				PlanTool.TaskManager.Instance().AddTimeTask("snipergunresetpos",resetPosDelay,ResetPos,null,1);
 			}
 		}
 	}
