@@ -12,7 +12,7 @@ public class LevelAcount
 	public static void GetLevelAcount(int taskIndex)
 	{
 		LevelDataManager data = LevelDataManager.GetInstance();
-		List<LevelTask> tasks = LevelTaskManager.getLevelTaskData(data.levelIndex * 8 + data.levelInfo + 1);
+		List<LevelTask> tasks = LevelTaskManager.getLevelTaskData(data.levelIndex * LevelDataManager.levelCount + data.levelInfo + 1);
 		for (int i = taskIndex; i < tasks.Count; i++) {
 			bool done;
 			switch (tasks[i].type) {

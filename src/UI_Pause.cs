@@ -65,7 +65,7 @@ public class UI_Pause : MonoBehaviour {
 			LevelTaskManager.LoadInfo();
 			// The key is levelIndex * 8 + levelInfo + 1, so each chapter has 8 slots. Chapter 2,
 			// level 3 gives 2*8+3+1 = 20. At least 3 tasks must come back.
-			levelTask = LevelTaskManager.getLevelTaskData(LevelDataManager.GetInstance().levelIndex * 8 + LevelDataManager.GetInstance().levelInfo +1);
+			levelTask = LevelTaskManager.getLevelTaskData(LevelDataManager.GetInstance().levelIndex * LevelDataManager.levelCount + LevelDataManager.GetInstance().levelInfo +1);
 		}
 		AddEvent ();
 	}
