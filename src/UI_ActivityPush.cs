@@ -59,7 +59,6 @@ public class UI_ActivityPush : MonoBehaviour {
 				}
 			} else {
 				ChristmasPush.SetActive (false);
-				ChristmasPush.SetActive (false);
 				// Without the Christmas event the whole pop-up object is hidden, but the counter
 				// still goes up.
 				gameObject.SetActive (false);
